@@ -19,7 +19,7 @@ public class PlayButton : MonoBehaviour
 
 	public void ChangeScene(string sceneName) //function to load a level
 	{
-		// playClip is not played here.
+		playClip.Play();//play the click sound before loading
 		Application.LoadLevel(sceneName);
 	}
 }
