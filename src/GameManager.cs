@@ -168,7 +168,7 @@ public class GameManager : MonoBehaviour
 					}
 				}
 
-				// Multiples of 9 between 107 and 306 give 22 obstacles; the +400 offset moves them
+				// Multiples of 9 between 107 and 306 give 23 obstacles; the +400 offset moves them
 				// past the first stretch.
 				if (i % 9f == 0f)//Differend obstacle spawn differend from level 1
 				{
@@ -248,7 +248,7 @@ public class GameManager : MonoBehaviour
 
 		if (Level == 6 && timeToSpawn)//level to spawn for victory spawn
 		{
-			// z = 3048 is the first row past level 5's last track, at 3036.
+			// z = 3048 is two rows past level 5's last track, at 3036.
 			Instantiate (tunnelList[0], new Vector3(0,0, 3048), Quaternion.identity);//spawn victory fountain
 			Instantiate (victoryTrigger, new Vector3(0,0,3048), Quaternion.identity);//spawn victory trigger
 
